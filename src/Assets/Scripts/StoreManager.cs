@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class StoreManager : MonoBehaviour
+{
+    public GameObject slotExample;
+    public GameObject slots;
+    public List<SellSlot> sellSlots = new List<SellSlot>();
+    Player player;
+    public int slotLimit = 6;
+    // Start is called before the first frame update
+    void Start()
+    {
+        player = FindObjectOfType<Player>();
+    }
+
+    public void Generate() 
+    {
+        GameObject sellSlot = Instantiate(slotExample, slots.transform);
+        sellSlots.Add(sellSlot.GetComponent<SellSlot>());
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
