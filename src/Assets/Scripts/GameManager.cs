@@ -128,6 +128,8 @@ public class GameManager : MonoBehaviour
         }
         player.items.Clear();
         invUI.slotsUI.Clear();
+        plants.Clear();
+        plantsVec.Clear();
 
     }
 }

@@ -48,7 +48,7 @@ public class Store : MonoBehaviour
             GameManager manager = GetComponent<GameManager>();
             for (int i = 0; i < player.items.Count; i++)
             {
-                manager.invUI.slotsUI[i].item = player.items[i];
+                manager.invUI.slotsUI[i].item.count = player.items[i].count;
                 if (player.items[i].count == 0) 
                 {
                     player.items.RemoveAt(i);
