@@ -54,7 +54,7 @@ namespace UnityEngine
                     copies[component] = added;
                 }
             }
-            foreach (GameObject child in original.children.ToArray())
+            foreach (GameObject child in original.children)
             {
                 Copy(child, copies).transform.parent = copy.transform;
             }
