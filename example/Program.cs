@@ -20,12 +20,8 @@ public class Program
             string[] words = line.Trim().Split(' ');
             switch (words[0])
             {
-                case "tool":
-                case "seed":
-                    if (!scene.windows.tools.activeSelf) Console.WriteLine("the toolbar is hidden");
-                    else if (words[0] == "tool") scene.player.UpdateTool(int.Parse(words[1]));
-                    else if (scene.seeds.ContainsKey(words[1])) scene.player.UpdateSeed(scene.seeds[words[1]]);
-                    break;
+                case "tool": scene.player.UpdateTool(int.Parse(words[1])); break;
+                case "seed": if (scene.seeds.ContainsKey(words[1])) scene.player.UpdateSeed(scene.seeds[words[1]]); break;
                 case "click": scene.Click(float.Parse(words[1]), float.Parse(words[2])); break;
                 case "wait": scene.Run(float.Parse(words[1]) - 1); break;
                 case "inventory": scene.windows.OpenInventory(); break;
@@ -39,7 +35,7 @@ public class Program
                 case "leave": scene.window.gameObject.SendMessage("OnMouseExit"); break;
                 case "save": scene.manager.Save(); break;
                 case "load": scene.manager.Load(); break;
-                default: Console.WriteLine("see the README for the commands"); break;
+                default: Console.WriteLine("unknown command"); break;
             }
             scene.Run(1);
             Print(scene);

@@ -7,14 +7,14 @@ using Xunit;
 public class JobTests : FarmTest
 {
     [Fact]
-    public void StartHidesCursorLoadsPlantsShowsToolbarAndPlacesSevenOrders()
+    public void StartHidesCursorLoadsPlantsShowsToolbarAndPlacesSixOrders()
     {
         Assert.False(Cursor.visible);
         Assert.Equal(Scene.plantNames, scene.manager.prefabs.Select(p => p.name).OrderBy(n => n));
         Assert.True(scene.windows.tools.activeSelf);
         Assert.False(scene.windows.inventory.activeSelf);
         Assert.False(scene.windows.store.activeSelf);
-        Assert.Equal(7, scene.storeManager.sellSlots.Count);
+        Assert.Equal(6, scene.storeManager.sellSlots.Count);
     }
 
     [Fact]
@@ -79,7 +79,7 @@ public class JobTests : FarmTest
         scene.windows.OpenStore();
         scene.Run(1);
         SellSlot[] first = scene.Orders();
-        Assert.Equal(7, first.Length);
+        Assert.Equal(6, first.Length);
         foreach (SellSlot order in first)
         {
             Assert.InRange(order.items.Sum(i => i.item.count), 5, 14);
@@ -89,9 +89,13 @@ public class JobTests : FarmTest
         scene.Run(110);
         Assert.Equal(first, scene.Orders());
         scene.Run(10);
-        Assert.Equal(14, scene.storeManager.sellSlots.Count);
-        Assert.Equal(7, scene.Orders().Length);
+        Assert.Equal(6, scene.storeManager.sellSlots.Count);
+        Assert.Equal(6, scene.Orders().Length);
         Assert.Empty(scene.Orders().Intersect(first));
+        scene.manager.prefabs = scene.manager.prefabs.Take(1).ToArray();
+        scene.storeManager.Generate();
+        scene.Run(1);
+        Assert.Equal(1, scene.storeManager.sellSlots.Last().reward);
     }
 
     [Fact]

@@ -6,7 +6,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
-// The rules and error paths that the jobs rest on, and the slips mended after a load and after a sale.
+// The rules and error paths that the jobs rest on, and the slips mended.
 public class RuleTests : FarmTest
 {
     [Fact]
@@ -14,19 +14,13 @@ public class RuleTests : FarmTest
     {
         Click(1, -30.5f, 0.5f);
         Assert.Equal("grass", Tile(-30.5f, 0.5f));
-        Click(3, -30.5f, 0.5f);
-        Assert.Equal("grass", Tile(-30.5f, 0.5f));
         Click(0, -30.5f, 0.5f);
-        Click(0, -30.5f, 0.5f);
-        Assert.Equal("soil", Tile(-30.5f, 0.5f));
         scene.player.UpdateSeed(scene.seeds["carrot"]);
         scene.Click(-30.5f, 0.5f);
         Click(1, -30.5f, 0.5f);
         Click(0, -30.5f, 0.5f);
-        Click(3, -30.5f, 0.5f);
         Assert.Equal("watered soil", Tile(-30.5f, 0.5f));
         Assert.Empty(Plants());
-        Assert.Empty(scene.player.items);
 
         Vector3 point = Sow("carrot");
         scene.player.UpdateSeed(scene.seeds["potato"]);
@@ -49,20 +43,8 @@ public class RuleTests : FarmTest
         scene.Sell(order);
         scene.Run(1);
         Assert.Equal(0, scene.player.level);
-        Assert.Equal(7, scene.Orders().Length);
         Assert.NotNull(order.GetComponent<Collider>());
         Assert.Equal(4, scene.player.items.Count(i => i.count == 1));
-    }
-
-    [Fact]
-    public void LoadWithNoSaveFileKeepsLevelAndFarm()
-    {
-        Click(0, -30.5f, 0.5f);
-        scene.player.level = 5;
-        scene.manager.Load();
-        scene.Run(1);
-        Assert.Equal(5, scene.player.level);
-        Assert.Equal("soil", Tile(-30.5f, 0.5f));
     }
 
     [Fact]

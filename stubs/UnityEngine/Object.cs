@@ -11,6 +11,20 @@ namespace UnityEngine
     public class Object
     {
         public string name { get; set; }
+        internal bool destroyed;
+
+        // As in Unity, a destroyed object or component equals null.
+        public static bool operator ==(Object a, Object b)
+        {
+            Object other = a ?? b;
+            if (a is null || b is null) return other is null || other.destroyed || other is Component c && c.gameObject.destroyed;
+            return ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b)
+        {
+            return !(a == b);
+        }
 
         public static GameObject Instantiate(GameObject original, Transform parent)
         {
@@ -110,7 +124,7 @@ namespace UnityEngine
 
         public Transform transform { get { return (Transform)components[0]; } }
         public bool activeSelf { get; private set; } = true;
-        public bool activeInHierarchy { get { return activeSelf && (parent == null || parent.activeInHierarchy); } }
+        public bool activeInHierarchy { get { return activeSelf && (parent is null || parent.activeInHierarchy); } }
 
         public void SetActive(bool value)
         {

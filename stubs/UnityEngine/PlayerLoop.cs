@@ -101,6 +101,7 @@ namespace UnityEngine.PlayerLoop
         {
             if (target is Component component)
             {
+                component.destroyed = true;
                 component.gameObject.components.Remove(component);
                 coroutines.RemoveAll(coroutine => coroutine.owner == component);
             }
@@ -113,6 +114,7 @@ namespace UnityEngine.PlayerLoop
 
         static void Drop(GameObject gameObject)
         {
+            gameObject.destroyed = true;
             objects.Remove(gameObject);
             coroutines.RemoveAll(coroutine => coroutine.owner.gameObject == gameObject);
             foreach (GameObject child in gameObject.children)

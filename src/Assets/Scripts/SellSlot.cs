@@ -27,7 +27,7 @@ public class SellSlot : MonoBehaviour
         {
             plants.Add(plant);
         }
-        while (sum > 0) 
+        while (sum > 0 && plants.Count > 0) 
         {
             int rand = Random.Range(0, plants.Count);
             ItemUI example = Instantiate(itemExample, slots.transform).GetComponent<ItemUI>();

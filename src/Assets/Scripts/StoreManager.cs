@@ -17,6 +17,12 @@ public class StoreManager : MonoBehaviour
 
     public void Generate() 
     {
+        sellSlots.RemoveAll(slot => slot == null);
+        if (sellSlots.Count >= slotLimit)
+        {
+            Destroy(sellSlots[0].gameObject);
+            sellSlots.RemoveAt(0);
+        }
         GameObject sellSlot = Instantiate(slotExample, slots.transform);
         sellSlots.Add(sellSlot.GetComponent<SellSlot>());
     }
