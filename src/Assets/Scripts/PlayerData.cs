@@ -23,7 +23,6 @@ public class PlayerData
 
     public PlayerData(Player player) 
     {
-        level = 0;
         level = player.level;
         tiles = new int[640, 640];
         int countX = 0;
@@ -48,7 +47,6 @@ public class PlayerData
         {
             plants[countX] = new plant();
             plants[countX].name = i.name;
-            plants[countX].stage = 0;
             plants[countX].stage = i.curStage;
             plants[countX].position = new float[3];
             plants[countX].position[0] = i.transform.position.x;
@@ -63,7 +61,6 @@ public class PlayerData
         {
             items[countX] = new item();
             items[countX].name = i.name;
-            items[countX].count = 0;
             items[countX].count = i.count;
             countX++;
         }

@@ -42,7 +42,6 @@ public class SellSlot : MonoBehaviour
             {
                 item.count = sum <= 5 ? sum : Random.Range(5, sum);
             }
-            example.item = new Item();
             example.item = item;
             example.UpdateStats();
             items.Add(example);
