@@ -46,7 +46,7 @@ public class GameManager : MonoBehaviour
                 if (player.tool == Player.tools.hand) 
                 {
                     int i = plantsVec.IndexOf(vecPos);
-                    if (i != -1 && plants[i].GetComponent<Plant>().CanTake())
+                    if (i != -1 && plants[i].CanTake())
                     {
                         Item item = new Item{name = plants[i].name, sprite = plants[i].GetComponent<SpriteRenderer>().sprite, count = 1 };
                         player.GetComponent<Inventory>().UpdateInv(item);

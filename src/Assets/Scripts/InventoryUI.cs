@@ -12,7 +12,7 @@ public class InventoryUI : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        player = FindObjectOfType<Player>().gameObject.GetComponent<Player>();
+        player = FindObjectOfType<Player>();
     }
 
     public void UpdateSlots(Item item)

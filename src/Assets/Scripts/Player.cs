@@ -30,7 +30,7 @@ public class Player : MonoBehaviour
 
     public void UpdateSeed(GameObject seed) 
     {
-        tool = (tools.seed);
+        tool = tools.seed;
         handheldObject = seed;
     }
 

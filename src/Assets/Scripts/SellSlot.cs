@@ -60,7 +60,7 @@ public class SellSlot : MonoBehaviour
 
     private void OnMouseDown()
     {
-        FindObjectOfType<Store>().Buy(GetComponent<SellSlot>());
+        FindObjectOfType<Store>().Buy(this);
     }
 
 }
