@@ -17,18 +17,18 @@ public class Inventory : MonoBehaviour
 
     public void UpdateInv(Item item) 
     {
-        int contains = -1;
+        int index = -1;
         for (int i = 0; i < player.items.Count; i++) 
         {
             if (player.items[i].name == item.name) 
             {
-                contains = i;
+                index = i;
                 break;
             }
         }
-        if (contains != -1) 
+        if (index != -1) 
         {
-            player.items[contains].count += item.count;
+            player.items[index].count += item.count;
         } 
         else 
         {

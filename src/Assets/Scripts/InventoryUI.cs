@@ -17,19 +17,19 @@ public class InventoryUI : MonoBehaviour
 
     public void UpdateSlots(Item item)
     {
-        int contains = -1;
+        int index = -1;
         for (int i = 0; i < slotsUI.Count; i++)
         {
             if (slotsUI[i].item.name == item.name)
             {
-                contains = i;
+                index = i;
                 break;
             }
         }
-        if (contains != -1)
+        if (index != -1)
         {
-            slotsUI[contains].item.count += item.count;
-            slotsUI[contains].UpdateStats();
+            slotsUI[index].item.count += item.count;
+            slotsUI[index].UpdateStats();
         }
         else
         {

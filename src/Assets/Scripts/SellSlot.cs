@@ -30,7 +30,7 @@ public class SellSlot : MonoBehaviour
         while (sum > 0 && plants.Count > 0) 
         {
             int rand = Random.Range(0, plants.Count);
-            ItemUI example = Instantiate(itemExample, slots.transform).GetComponent<ItemUI>();
+            ItemUI itemUI = Instantiate(itemExample, slots.transform).GetComponent<ItemUI>();
             Item item = new Item();
             item.name = plants[rand].name;
             item.sprite = plants[rand].GetComponent<SpriteRenderer>().sprite;
@@ -42,9 +42,9 @@ public class SellSlot : MonoBehaviour
             {
                 item.count = sum <= 5 ? sum : Random.Range(5, sum);
             }
-            example.item = item;
-            example.UpdateStats();
-            items.Add(example);
+            itemUI.item = item;
+            itemUI.UpdateStats();
+            items.Add(itemUI);
             plants.RemoveAt(rand);
             sum -= item.count;
         }

@@ -33,17 +33,17 @@ public class Store : MonoBehaviour
     public void Buy(SellSlot sell) 
     {
         Player player = FindObjectOfType<Player>();
-        int contains = 0;
+        int index = 0;
         if (CanBuy(sell))
         {
             foreach (ItemUI item in sell.items)
             {
-                contains = 0;
-                while (player.items[contains].name != item.item.name)
+                index = 0;
+                while (player.items[index].name != item.item.name)
                 {
-                    contains++;
+                    index++;
                 }
-                player.items[contains].count -= item.item.count;
+                player.items[index].count -= item.item.count;
             }
             GameManager manager = GetComponent<GameManager>();
             for (int i = 0; i < player.items.Count; i++)
@@ -70,23 +70,23 @@ public class Store : MonoBehaviour
     bool CanBuy(SellSlot sell) 
     {
         Player player = FindObjectOfType<Player>();
-        int contains = 0;
+        int index = 0;
         foreach (ItemUI item in sell.items)
         {
-            contains = 0;
+            index = 0;
             if (player.items.Count == 0)
             {
                 return false;
             }
-            while (player.items[contains].name != item.item.name)
+            while (player.items[index].name != item.item.name)
             {
-                contains++;
-                if (contains >= player.items.Count) 
+                index++;
+                if (index >= player.items.Count) 
                 {
                     return false;
                 }
             }
-            if (player.items[contains].count < item.item.count)
+            if (player.items[index].count < item.item.count)
             {
                 return false;
             }
